@@ -328,9 +328,9 @@ namespace MyNamespace
 			openFileDialogConfig.Title = Global.title + " - Select a file";
 			if(openFileDialogConfig.ShowDialog() == DialogResult.OK) {
 				pathFile = openFileDialogConfig.FileName.ToString();
-				// Only the last backslash splits the path, so the folder and the bare file name
-				// land in separate fields.
-				int i = pathFile.LastIndexOf(@"\");
+				// Only the last directory separator splits the path, so the folder and the bare
+				// file name land in separate fields.
+				int i = pathFile.LastIndexOf(Path.DirectorySeparatorChar);
 				Common.selectPath = pathFile.Substring(0, i);
 				Common.selectFile = pathFile.Substring(i + 1);
 				// Make the selected folder the working directory
