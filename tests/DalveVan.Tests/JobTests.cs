@@ -20,13 +20,16 @@ namespace DalveVan.Tests
 			Assert.Contains(Global.name1, intro);
 			Assert.Contains(Global.version, intro);
 			Assert.Contains(Global.address, intro);
-			Type(startup, "textBoxNumberN", "7");
-			Type(startup, "textBoxSkipM", "abc");
-			Assert.False(startup.Controls["buttonRun"].Enabled);
-			Click(startup, "buttonDefault");
 			string[] boxes = { "textBoxMaxN", "textBoxNumberN", "textBoxFirstF", "textBoxSkipM", "textBoxMaxP" };
-			Assert.Equal(new[] { "1000", "100", "1", "2", "200" }, boxes.Select(b => startup.Controls[b].Text));
-			Assert.True(startup.Controls["buttonRun"].Enabled);
+			for (int pass = 0; pass < 2; pass++)
+			{
+				Assert.Equal(new[] { "1000", "100", "1", "2", "200" }, boxes.Select(b => startup.Controls[b].Text));
+				Assert.True(startup.Controls["buttonRun"].Enabled);
+				Type(startup, "textBoxNumberN", "7");
+				Type(startup, "textBoxSkipM", "abc");
+				Assert.False(startup.Controls["buttonRun"].Enabled);
+				Click(startup, "buttonDefault");
+			}
 		}
 
 		[Fact]
