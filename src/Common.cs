@@ -131,6 +131,13 @@ namespace MyNamespace
 		{
 			return logFileNew == "" ? "DalveVan.log" : logFileNew;
 		}
+		// Opens name as the log, appending or emptied, written through at once.
+		private static void OpenLog(string name, bool append)
+		{
+			outL = new StreamWriter(name, append);
+			outL.AutoFlush = true;
+			logFile = name;
+		}
 		public static void ToggleLogg()
 		{
 			string clock = DateTime.Now.ToString();
@@ -138,9 +145,7 @@ namespace MyNamespace
 			{
 				try
 				{
-					outL = new StreamWriter(LogName(), true);
-					outL.AutoFlush = true;
-					logFile = LogName();
+					OpenLog(LogName(), true);
 					logg = true;
 					WriteLn("Log file " + logFile + " Opened " + clock);
 				}
@@ -169,8 +174,7 @@ namespace MyNamespace
 				if (logg)
 				{
 					outL.Close();
-					outL = new StreamWriter(name, false);
-					outL.AutoFlush = true;
+					OpenLog(name, false);
 				}
 				else if (File.Exists(name)) File.WriteAllText(name, "");
 			}
