@@ -352,12 +352,12 @@ namespace MyNamespace
 		{
 			Common.DoubleSpace();
 			string newLogFile = textBoxLogFile.Text;
-			// A typed name is normalised by FixFName with "txt" passed in and becomes the pending
+			// A typed name is normalised by FixFName with "log" passed in and becomes the pending
 			// log file; an empty box is refilled from the selected file, or else from the pending
 			// name.
 			if (newLogFile != "")
 			{
-				Common.FixFName(ref newLogFile, "txt");
+				Common.FixFName(ref newLogFile, "log");
 				textBoxLogFile.Text = newLogFile;
 				Common.logFileNew = newLogFile;
 			}

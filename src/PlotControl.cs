@@ -83,6 +83,11 @@ namespace MyNamespace
 				{
 					components.Dispose();
 				}
+				ThePen.Dispose();
+				GraphFont.Dispose();
+				gpY.Dispose();
+				foreach (Pen pen in m_Pens)
+					if (pen != null) pen.Dispose();
 			}
 			base.Dispose( disposing );
 		}
@@ -153,8 +158,8 @@ namespace MyNamespace
 							{
 								// Each point is drawn as a 2-pixel-wide segment one pixel long, so
 								// it shows as a small dot.
-								m_Pens[j].Width = 2;
-								g.DrawLine(m_Pens[j],((PointI) m_points[i]).X, ((PointI) m_points[i]).Y,((PointI) m_points[i]).X+1,((PointI) m_points[i]).Y);
+								using (Pen dot = new Pen(m_Pens[j].Color, 2))
+									g.DrawLine(dot,((PointI) m_points[i]).X, ((PointI) m_points[i]).Y,((PointI) m_points[i]).X+1,((PointI) m_points[i]).Y);
 							}
 							catch
 							{
@@ -199,8 +204,8 @@ namespace MyNamespace
 		{
 			float tmpX = 0;
 
-			tmpX = (x - this.ClientRectangle.Left + kXAxisIndent)
-				* XTickValue
+			tmpX = (x - this.ClientRectangle.Left - kXAxisIndent)
+				* XTickValue / kScreenScale
 				+ XOrigin;
 
 			return tmpX;
@@ -212,7 +217,7 @@ namespace MyNamespace
 
 			tmpY = (this.ClientRectangle.Bottom
 				- (y + kYAxisIndent))
-				* YTickValue
+				* YTickValue / kScreenScale
 				+ YOrigin;
 
 			return tmpY;
@@ -221,8 +226,7 @@ namespace MyNamespace
 		{
 			get
 			{
-				return (float) (UntranslateX(((PointI) m_points[m_nCurrentIndex]).X)
-					* m_fXTickValue + XOrigin);
+				return UntranslateX(((PointI) m_points[m_nCurrentIndex]).X);
 			}
 			set
 			{
@@ -234,8 +238,7 @@ namespace MyNamespace
 		{
 			get
 			{
-				return (float) (UntranslateY(((PointI) m_points[m_nCurrentIndex]).Y)
-					* m_fYTickValue + YOrigin);
+				return UntranslateY(((PointI) m_points[m_nCurrentIndex]).Y);
 			}
 			set
 			{
@@ -355,6 +358,7 @@ namespace MyNamespace
 		{
 			if ((num >= 1) && (num <= NumberOfPens))
 			{
+				if (m_Pens[num-1] != null) m_Pens[num-1].Dispose();
 				m_Pens[num-1] = new Pen(aColor,2);
 			}
 		}
@@ -368,6 +372,7 @@ namespace MyNamespace
 			if (n >= 5)
 			{return;}
 			m_NextGraphStart[n] = m_nNumberOfPoints;
+			if (m_Pens[n] != null) m_Pens[n].Dispose();
 			m_Pens[n] = new Pen(aColor,width);
 		}
 		/// <summary> 

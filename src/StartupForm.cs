@@ -319,8 +319,13 @@ namespace MyNamespace
             st = st.TrimStart(' '); st = st.TrimStart('0');
             if (st == "") st = "0";
             // Assigning Text inside its own TextChanged handler raises the event again only when
-            // the string differs. The second pass sees normalized text and settles.
-            textBoxMaxN.Text = st;
+            // the string differs. The second pass sees normalized text and settles. The caret goes
+            // after the rewritten text, so a digit typed next follows a lone "0", not precedes it.
+            if (textBoxMaxN.Text != st)
+            {
+                textBoxMaxN.Text = st;
+                textBoxMaxN.SelectionStart = st.Length;
+            }
             if (Global.IsInt32(st))
             {
                 num = Convert.ToInt32(st);
@@ -362,7 +367,11 @@ namespace MyNamespace
             int num, len;
             st = st.TrimStart(' '); st = st.TrimStart('0');
             if (st == "") st = "0";
-            textBoxNumberN.Text = st;
+            if (textBoxNumberN.Text != st)
+            {
+                textBoxNumberN.Text = st;
+                textBoxNumberN.SelectionStart = st.Length;
+            }
             if (Global.IsInt32(st))
             {
                 num = Convert.ToInt32(st);
@@ -389,7 +398,11 @@ namespace MyNamespace
             int num, len;
             st = st.TrimStart(' '); st = st.TrimStart('0');
             if (st == "") st = "0";
-            textBoxFirstF.Text = st;
+            if (textBoxFirstF.Text != st)
+            {
+                textBoxFirstF.Text = st;
+                textBoxFirstF.SelectionStart = st.Length;
+            }
             if (Global.IsInt32(st))
             {
                 num = Convert.ToInt32(st);
@@ -416,7 +429,11 @@ namespace MyNamespace
             int num, len;
             st = st.TrimStart(' '); st = st.TrimStart('0');
             if (st == "") st = "0";
-            textBoxSkipM.Text = st;
+            if (textBoxSkipM.Text != st)
+            {
+                textBoxSkipM.Text = st;
+                textBoxSkipM.SelectionStart = st.Length;
+            }
             if (Global.IsInt32(st))
             {
                 num = Convert.ToInt32(st);
@@ -444,7 +461,11 @@ namespace MyNamespace
             int len;
             st = st.TrimStart(' '); st = st.TrimStart('0');
             if (st == "") st = "0";
-            textBoxMaxP.Text = st;
+            if (textBoxMaxP.Text != st)
+            {
+                textBoxMaxP.Text = st;
+                textBoxMaxP.SelectionStart = st.Length;
+            }
             if (Global.IsInt32(st))
             {
                 num = Convert.ToInt32(st);
@@ -509,16 +530,16 @@ namespace MyNamespace
         private void SetFonts()
         {
             // A bold font marks a valid entry and regular marks an invalid one.
-            if (bMaxN) textBoxMaxN.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Bold);
-            else textBoxMaxN.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular);
-            if (bNumberN) textBoxNumberN.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Bold);
-            else textBoxNumberN.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular);
-            if (bFirstF) textBoxFirstF.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Bold);
-            else textBoxFirstF.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular);
-            if (bSkipM) textBoxSkipM.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Bold);
-            else textBoxSkipM.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular);
-            if (bMaxP) textBoxMaxP.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Bold);
-            else textBoxMaxP.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular);
+            if (bMaxN) textBoxMaxN.Font = boldFont;
+            else textBoxMaxN.Font = regularFont;
+            if (bNumberN) textBoxNumberN.Font = boldFont;
+            else textBoxNumberN.Font = regularFont;
+            if (bFirstF) textBoxFirstF.Font = boldFont;
+            else textBoxFirstF.Font = regularFont;
+            if (bSkipM) textBoxSkipM.Font = boldFont;
+            else textBoxSkipM.Font = regularFont;
+            if (bMaxP) textBoxMaxP.Font = boldFont;
+            else textBoxMaxP.Font = regularFont;
             // Run is enabled only while all five inputs are valid.
             buttonRun.Enabled = bMaxN && bNumberN && bFirstF && bSkipM && bMaxP;
         }
@@ -566,5 +587,8 @@ namespace MyNamespace
         private static bool bMaxN, bNumberN, bFirstF, bSkipM, bMaxP;
         private static int maxMaxN, maxNumberN, maxFirstF, maxSkipM, maxMaxP;
         private static int defaultMaxN, defaultNumberN, defaultFirstF, defaultSkipM, defaultMaxP;
+        // SetFonts marks the boxes with these two, so no font is made for each keystroke.
+        private static Font boldFont = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Bold);
+        private static Font regularFont = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular);
     }
 }

@@ -47,6 +47,11 @@ namespace DalveVan.Tests
 			Assert.False(startup.Controls["buttonRun"].Enabled);
 			Type(startup, "textBoxMaxN", "500");
 			Assert.True(startup.Controls["buttonRun"].Enabled);
+			// An emptied box shows "0" with the caret after it, so the digit typed next replaces it.
+			TextBox box = (TextBox)startup.Controls["textBoxNumberN"];
+			box.Text = "";
+			box.SelectedText = "7";
+			Assert.Equal("7", box.Text);
 		}
 
 		[Fact]
@@ -137,10 +142,10 @@ namespace DalveVan.Tests
 			Assert.Equal(new object[] { "a.log" }, ((ListBox)config.Controls["listBoxFile"]).Items.Cast<object>());
 			// A trailing space applies the name, as Change It does.
 			Type(config, "textBoxLogFile", "run ");
-			Assert.Equal("run.txt", config.Controls["textBoxLogFile"].Text);
-			Assert.Equal("Log File: run.txt", config.Controls["labelLogFile"].Text);
+			Assert.Equal("run.log", config.Controls["textBoxLogFile"].Text);
+			Assert.Equal("Log File: run.log", config.Controls["labelLogFile"].Text);
 			Click(Run, "buttonLog");
-			Assert.True(File.Exists(Path.Combine(folder, "run.txt")));
+			Assert.True(File.Exists(Path.Combine(folder, "run.log")));
 		}
 
 		[Fact]
@@ -163,6 +168,10 @@ namespace DalveVan.Tests
 			Click(plot, "buttonPlot");
 			Assert.Equal("Number n = 4", plot.Controls["labelNumberN"].Text);
 			Assert.Equal(points - 8, xy.NumberOfPoints);
+			// The first point is the circle's top, (0, 1), and reads back as it was added.
+			xy.CurrentIndex = 0;
+			Assert.Equal(0, xy.XValue, 2);
+			Assert.Equal(1, xy.YValue, 2);
 		}
 
 		[Fact]
