@@ -317,7 +317,7 @@ namespace MyNamespace
 
 		private void buttonSelectFile_Click(object sender, System.EventArgs e)
 		{ // Display and select a file name
-			string pathFile = Environment.CurrentDirectory.ToString();
+			string pathFile = Environment.CurrentDirectory;
 			openFileDialogConfig.Reset();
 			openFileDialogConfig.InitialDirectory = pathFile;
 			openFileDialogConfig.Filter = "Log files (*.log)|*.log|All files (*.*)|*.*";
@@ -327,7 +327,7 @@ namespace MyNamespace
 			openFileDialogConfig.RestoreDirectory = false;
 			openFileDialogConfig.Title = Global.title + " - Select a file";
 			if(openFileDialogConfig.ShowDialog() == DialogResult.OK) {
-				pathFile = openFileDialogConfig.FileName.ToString();
+				pathFile = openFileDialogConfig.FileName;
 				// Only the last directory separator splits the path, so the folder and the bare
 				// file name land in separate fields.
 				int i = pathFile.LastIndexOf(Path.DirectorySeparatorChar);
@@ -482,7 +482,7 @@ namespace MyNamespace
 		private void timerConfig_Tick()
 		{
 			DisplayLog();
-			labelFilePath.Text = "File path: " + Environment.CurrentDirectory.ToString();
+			labelFilePath.Text = "File path: " + Environment.CurrentDirectory;
 			labelSelectedFile.Text = "Selected file: " + Common.selectFile;
 			DisplayLogFile();
 			DisplayLogName();

@@ -40,8 +40,8 @@ namespace MyNamespace
 		/// </summary>
 		private ArrayList m_points = new ArrayList();
 		private ArrayList m_points2 = new ArrayList();
-		private float m_ptXOrigin = (float) 0.0;
-		private float m_ptYOrigin = (float) 0.0;
+		private float m_ptXOrigin = 0f;
+		private float m_ptYOrigin = 0f;
 		private int m_nNumberOfPoints = 0;
 
 		private float m_fXTickValue = 1;
@@ -180,7 +180,7 @@ namespace MyNamespace
 			// kScreenScale pixels per tick. With tick 1 and origin 0, x = 2 gives Left + 65 + 56 =
 			// Left + 121.
 			tmpX = this.ClientRectangle.Left + kXAxisIndent
-				+ (int) ((float) x * kScreenScale/XTickValue) 
+				+ (int) (x * kScreenScale/XTickValue) 
 				- (int) (XOrigin * kScreenScale/XTickValue);
 
 			return tmpX;
@@ -193,7 +193,7 @@ namespace MyNamespace
 			// Screen Y grows downward, so larger values move up. With tick 1 and origin 0, y = 1
 			// gives Bottom - (28 + 41) = Bottom - 69.
 			tmpY = this.ClientRectangle.Bottom 
-				- ((int)((float) y * kScreenScale/YTickValue)
+				- ((int)(y * kScreenScale/YTickValue)
 				+ kYAxisIndent
 				- (int) (YOrigin * kScreenScale/YTickValue));
 
@@ -243,7 +243,7 @@ namespace MyNamespace
 			set
 			{
                 PointI tmp = (PointI) m_points[m_nCurrentIndex];
-				tmp.Y = (int) TranslateY(value);
+				tmp.Y = TranslateY(value);
 			}
 		}
 		public Point AbsolutePoint

@@ -603,7 +603,7 @@ namespace MyNamespace
 			}
 			catch( Exception exc ) 
 			{
-				Console.WriteLine( exc.Message.ToString() );
+				Console.WriteLine( exc.Message );
 			}
 		}
 		static float dPR = 180f/pi;
@@ -892,7 +892,7 @@ namespace MyNamespace
 				s2 = "are";
 			}
 			Common.DoubleSpace();
-			Common.Write("" + "n = " + n + ",  f = " + f);
+			Common.Write("n = " + n + ",  f = " + f);
 			// A starting position above n wraps, so the reduced position is shown too.
 			if (f > n)
 				Common.Write(" => " + (1 + (f - 1) % n));

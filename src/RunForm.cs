@@ -2,7 +2,6 @@ namespace MyNamespace {
     using System;
     using System.ComponentModel;
     using System.Drawing;
-    using System.IO;
     using System.Windows.Forms;
 
     /// <summary>
@@ -511,7 +510,7 @@ private StartupForm objStartupForm;
 
         // Store globals needed to run.
 
-        if (Common.homeDir == null) Common.homeDir = System.Environment.CurrentDirectory.ToString();
+        if (Common.homeDir == null) Common.homeDir = System.Environment.CurrentDirectory;
         // Each default fills only an unset value, so choices from an earlier run survive. A
         // selectFilter of 0 counts as unset and becomes 1.
         if (Common.selectPath == null) Common.selectPath = Common.homeDir;
@@ -654,7 +653,7 @@ private StartupForm objStartupForm;
         // thing in the box.
         Global.runTextOut.Text = "";
         Common.WriteLn2("Output Screen: Cleared " + clock);
-        Common.WriteLn(Global.runTextOut, (StreamWriter)null, Global.title + ", " + Global.version);
+        Common.WriteLn(Global.runTextOut, null, Global.title + ", " + Global.version);
         if (Global.system != "") Common.WriteLn("Run on: " + Global.system);
         Common.WriteLn();
   }
@@ -758,7 +757,7 @@ private StartupForm objStartupForm;
             }
         }
         catch (Exception err) {
-            System.Console.WriteLine(err.Message.ToString());
+            System.Console.WriteLine(err.Message);
         }
     }
 
@@ -905,7 +904,7 @@ private StartupForm objStartupForm;
             string clock = dtPick.Value.ToString();
             Common.WriteLn("Log file " + Common.logFile + " Closed " + clock);
             // Both lines must go out before Close. A closed writer would throw on the next write.
-            Common.WriteLn((RichTextBox)null, Common.outL);
+            Common.WriteLn(null, Common.outL);
             Common.outL.Close();
             Common.logg = false;
         }
