@@ -5,8 +5,7 @@ using System.Windows.Forms;
 namespace MyNamespace
 {
 	/// <summary>
-	///    Program-wide names and state shared by the forms. Main creates one instance; every
-	///    member is static.
+	///    Program-wide names and state shared by the forms. Every member is static.
 	/// </summary>
 	public class Global
 	{

@@ -175,52 +175,36 @@ namespace MyNamespace
 
 		private int TranslateX(float x)
 		{
-			int tmpX = 0;
-
 			// kScreenScale pixels per tick. With tick 1 and origin 0, x = 2 gives Left + 65 + 56 =
 			// Left + 121.
-			tmpX = this.ClientRectangle.Left + kXAxisIndent
+			return this.ClientRectangle.Left + kXAxisIndent
 				+ (int) (x * kScreenScale/XTickValue) 
 				- (int) (XOrigin * kScreenScale/XTickValue);
-
-			return tmpX;
 		}
 
 		private int TranslateY(float y)
 		{
-			int tmpY = 0;
-
 			// Screen Y grows downward, so larger values move up. With tick 1 and origin 0, y = 1
 			// gives Bottom - (28 + 41) = Bottom - 69.
-			tmpY = this.ClientRectangle.Bottom 
+			return this.ClientRectangle.Bottom 
 				- ((int)(y * kScreenScale/YTickValue)
 				+ kYAxisIndent
 				- (int) (YOrigin * kScreenScale/YTickValue));
-
-			return tmpY;
 		}
 
 		private float UntranslateX(int x)
 		{
-			float tmpX = 0;
-
-			tmpX = (x - this.ClientRectangle.Left - kXAxisIndent)
+			return (x - this.ClientRectangle.Left - kXAxisIndent)
 				* XTickValue / kScreenScale
 				+ XOrigin;
-
-			return tmpX;
 		}
 
 		private float UntranslateY(int y)
 		{
-			float tmpY = 0;
-
-			tmpY = (this.ClientRectangle.Bottom
+			return (this.ClientRectangle.Bottom
 				- (y + kYAxisIndent))
 				* YTickValue / kScreenScale
 				+ YOrigin;
-
-			return tmpY;
 		}
 		public float XValue
 		{
@@ -230,8 +214,7 @@ namespace MyNamespace
 			}
 			set
 			{
-                PointI tmp = (PointI) m_points[m_nCurrentIndex];
-				tmp.X = TranslateX(value);
+				((PointI) m_points[m_nCurrentIndex]).X = TranslateX(value);
 			}
 		}
 		public float YValue
@@ -242,8 +225,7 @@ namespace MyNamespace
 			}
 			set
 			{
-                PointI tmp = (PointI) m_points[m_nCurrentIndex];
-				tmp.Y = TranslateY(value);
+				((PointI) m_points[m_nCurrentIndex]).Y = TranslateY(value);
 			}
 		}
 		public Point AbsolutePoint

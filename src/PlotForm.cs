@@ -391,7 +391,6 @@ namespace MyNamespace
 			}
 			Common.plotUp = true;
 			screen = Screen.PrimaryScreen;
-			Size screenSize  = new Size(screen.Bounds.Width, screen.Bounds.Height);
 			buttonPlot_Click();
 			buttonExit.Focus();
 		}

@@ -502,7 +502,6 @@ private StartupForm objStartupForm;
 
         // Initialize variables in class.
 
-        Common objCommon = new Common();
         // The running state brackets the DalveVan construction, so report, plot and close
         // requests are refused until setup ends at SetNotRunning.
         this.SetRunning();

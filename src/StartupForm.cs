@@ -295,7 +295,6 @@ namespace MyNamespace
 		[STAThread]
 		static void Main(string[] args) 
 		{
-            Global objGlobal = new Global();
             Global.parmsDone = true;
             StartupForm objStartupForm = new StartupForm();
             // Starts the tick count checked by timerStartup_Tick.

@@ -24,7 +24,6 @@ namespace DalveVan.Tests
 			Directory.CreateDirectory(folder);
 			Environment.CurrentDirectory = folder;
 			Common.logFileNew = "";
-			new Global();
 			Global.parmsDone = true;
 			startup = new StartupForm();
 			startup.Show();
